@@ -33,6 +33,6 @@ while (true)
 
         byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
         stream.Write(head);
-        stream.Write(body.ToArray());
+        body.WriteTo(stream);
     }
 }
