@@ -31,11 +31,18 @@ class Program
 
             if (userInput.ToLower() == "y")
             {
-                Directory.Delete(extractPath, true);
-                Directory.CreateDirectory(extractPath);
+                try
+                {
+                    Directory.Delete(extractPath, true);
+                    Directory.CreateDirectory(extractPath);
 
-                Console.WriteLine("Redownloading game files...");
-                await DownloadAndLaunchGame(zipFileUrl, zipFilePath, extractPath, exeFilePath);
+                    Console.WriteLine("Redownloading game files...");
+                    await DownloadAndLaunchGame(zipFileUrl, zipFilePath, extractPath, exeFilePath);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Error: " + ex.Message);
+                }
             }
             else
             {
@@ -82,6 +89,12 @@ class Program
 
             Console.WriteLine("Game files extracted successfully!");
 
+            // A download without the executable is a failed one, not one to download again
+            if (!File.Exists(exeFilePath))
+            {
+                throw new FileNotFoundException("Executable file not found in the game files.", exeFilePath);
+            }
+
             // Launch the game
             LaunchGame(exeFilePath);
         }
@@ -95,10 +108,17 @@ class Program
     {
         if (File.Exists(exeFilePath))
         {
-            // Launch the game
-            Process.Start(exeFilePath);
+            try
+            {
+                // Launch the game
+                Process.Start(exeFilePath);
 
-            Console.WriteLine("The game has launched successfully!");
+                Console.WriteLine("The game has launched successfully!");
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Error: " + ex.Message);
+            }
         }
         else
         {
